@@ -6,7 +6,7 @@ namespace EscapeEngine {
     public class HideAndDeactivateAllGameplayObjectsInMinigameAction : GameplayAction {
         
         [SerializeField]
-        public Minigame Minigame;
+        public EscapeEngine.Minigame.Minigame Minigame;
         
         public HideAndDeactivateAllGameplayObjectsInMinigameAction() {
             

@@ -1,0 +1,7 @@
+namespace EscapeEngine {
+    [System.Serializable]
+    public class ObjectID {
+
+        public string Name;
+    }
+}
