@@ -259,7 +259,6 @@ namespace UnityEngine {
 
     public struct RaycastHit {
         public float distance;
-        public Vector3 point;
         public Transform transform;
     }
 
@@ -292,7 +291,7 @@ namespace UnityEngine {
                     exit = Math.Min(exit, Math.Max(near, far));
                 }
                 if (enter > 0 && enter <= exit && enter <= maxDistance && enter < hitInfo.distance) {
-                    hitInfo = new RaycastHit { distance = enter, point = origin + direction * enter, transform = go.transform };
+                    hitInfo = new RaycastHit { distance = enter, transform = go.transform };
                 }
             }
             return hitInfo.transform != null;

@@ -15,10 +15,6 @@ namespace UnityEngine {
         public static implicit operator Vector3(Vector2 v) {
             return new Vector3(v.x, v.y, 0);
         }
-
-        public static implicit operator Vector2(Vector3 v) {
-            return new Vector2(v.x, v.y);
-        }
     }
 
     public struct Vector3 {
@@ -46,7 +42,7 @@ namespace UnityEngine {
 
         public void Normalize() {
             float length = (float)Math.Sqrt(Dot(this, this));
-            this = length > 1e-5f ? this / length : zero;
+            this = length > 1e-5f ? this * (1 / length) : zero;
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) {
@@ -63,10 +59,6 @@ namespace UnityEngine {
 
         public static Vector3 operator *(Vector3 a, float d) {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public static Vector3 operator /(Vector3 a, float d) {
-            return new Vector3(a.x / d, a.y / d, a.z / d);
         }
 
         public override string ToString() {
@@ -86,8 +78,6 @@ namespace UnityEngine {
             this.z = z;
             this.w = w;
         }
-
-        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
         /// <summary>
         /// Degrees, turned about z, then x, then y, as in Unity.
@@ -177,8 +167,8 @@ namespace UnityEngine {
     }
 
     public struct Plane {
-        public Vector3 normal;
-        public float distance;
+        private Vector3 normal;
+        private float distance;
 
         public Plane(Vector3 inNormal, Vector3 inPoint) {
             inNormal.Normalize();
