@@ -1,10 +1,13 @@
 using EscapeEngine;
+using UnityEngine;
 
 namespace Inventory {
     public class InventoryObject : InteractiveObject {
 
+        [SerializeField]
         public bool NeedAnimation;
 
+        [SerializeField]
         public bool selectWhenFinish;
 
         /// <summary>
