@@ -25,7 +25,7 @@ namespace EscapeEngine {
         /// </summary>
         public override bool Invoke() {
             if (!IsGroupAction) {
-                if (!ActionObject.Equals(null)) {
+                if (ActionObject != null) {
                     Debug.Log("ACTION! Hide & Deactivate: " + ActionObject.ID.Name);
                     ActionObject.HideObject();
                     ActionObject.DeactivateObject();

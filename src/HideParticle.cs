@@ -30,7 +30,7 @@ namespace EscapeEngine {
             ParticleSystem ps = null;
 
             if (!IsGroupAction) {
-                if (!ActionObject.Equals(null)) {
+                if (ActionObject != null) {
                     Debug.Log("ACTION! Hide particle: " + ActionObject.ID.Name);
                     ps = ActionObject.gameObject.GetComponent<ParticleSystem>();
                     if (ps != null && !ps.Equals(null)) {

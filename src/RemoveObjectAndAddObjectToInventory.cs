@@ -25,7 +25,7 @@ namespace EscapeEngine {
         /// is full.
         /// </summary>
         public override bool Invoke(params System.Object[] data) {
-            if (RemoveObject.Equals(null) || AddObject.Equals(null)) {
+            if (RemoveObject == null || AddObject == null) {
                 return true;
             }
             

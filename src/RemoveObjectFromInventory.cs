@@ -13,10 +13,10 @@ namespace EscapeEngine {
         }
 
         /// <summary>
-        /// Removes ActionObject from the inventory unless it is destroyed. Always returns true.
+        /// Removes ActionObject from the inventory unless it is missing or destroyed. Always returns true.
         /// </summary>
         public override bool Invoke() {
-            if (!ActionObject.Equals(null)) {
+            if (ActionObject != null) {
                 Debug.Log("ACTION! Remove object form inventory: " + ActionObject.ID.Name);
                 Inventory.Inventory.Instance.RemoveObject(ActionObject);
             }

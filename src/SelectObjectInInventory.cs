@@ -18,7 +18,7 @@ namespace EscapeEngine
         /// </summary>
         public override bool Invoke()
         {
-            if (!ActionObject.Equals(null))
+            if (ActionObject != null)
             {
                 Debug.Log("ACTION! Select object in inventory: " + ActionObject.ID.Name);
 

@@ -25,7 +25,7 @@ namespace EscapeEngine {
         /// </summary>
         public override bool Invoke() {
             if (!IsGroupAction) {
-                if (!ActionObject.Equals(null)) {
+                if (ActionObject != null) {
                     Debug.Log("ACTION! Show: " + ActionObject.ID.Name);
                     ActionObject.ShowObject();
                 }

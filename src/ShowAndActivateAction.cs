@@ -27,7 +27,7 @@ namespace EscapeEngine {
         /// </summary>
         public override bool Invoke() {
             if (!IsGroupAction) {
-                if (!ActionObject.Equals(null)) {
+                if (ActionObject != null) {
                     Debug.Log("ACTION! Show & Activate: " + ActionObject.ID.Name);
                     ActionObject.ShowObject();
                     ActionObject.ActivateObject();

@@ -16,6 +16,7 @@ namespace Tests {
             Assert.False(a.gameObject.activeSelf);
             Assert.True(new ShowAction { ActionObject = a }.Invoke());
             Assert.True(a.gameObject.activeSelf);
+            Assert.True(new HideAction().Invoke() && new ShowAction().Invoke());
 
             new HideAction { IsGroupAction = true, GroupName = "g", LevelGroupManager = groups }.Invoke();
             Assert.False(a.gameObject.activeSelf || b.gameObject.activeSelf);
@@ -32,6 +33,7 @@ namespace Tests {
             Assert.False(a.gameObject.activeSelf || a.collider.enabled);
             Assert.True(new ShowAndActivateAction { ActionObject = a }.Invoke());
             Assert.True(a.gameObject.activeSelf && a.collider.enabled);
+            Assert.True(new HideAndDeactivateAction().Invoke() && new ShowAndActivateAction().Invoke());
 
             new HideAndDeactivateAction { IsGroupAction = true, GroupName = "g", LevelGroupManager = groups }.Invoke();
             Assert.False(a.collider.enabled || b.collider.enabled || a.gameObject.activeSelf || b.gameObject.activeSelf);
@@ -45,6 +47,7 @@ namespace Tests {
 
             Assert.True(new RemoveAction { ActionObject = a }.Invoke());
             Assert.True(a == null);
+            Assert.True(new RemoveAction().Invoke());
             Assert.True(new RemoveAction { IsGroupAction = true, GroupName = "g", LevelGroupManager = Groups("g", b, c) }.Invoke());
             Assert.True(b == null && c == null);
             Assert.Null(GameObject.Find("b"));
@@ -152,6 +155,7 @@ namespace Tests {
             Assert.True(pa.isPlaying && pa.playOnAwake);
             Assert.True(new HideParticle { ActionObject = a }.Invoke());
             Assert.False(pa.isPlaying || pa.playOnAwake);
+            Assert.True(new ShowParticle().Invoke() && new HideParticle().Invoke());
 
             new ShowParticle { IsGroupAction = true, GroupName = "g", LevelGroupManager = groups }.Invoke();
             Assert.True(pa.isPlaying && pb.isPlaying);

@@ -35,6 +35,7 @@ namespace Tests {
             Assert.True(pickUp.Invoke(_touch));
             Assert.True(key == null);
             Assert.Equal(new[] { item }, _inventory.Objects);
+            Assert.True(new RemoveObjectAndAddObjectToInventory { AddObject = item }.Invoke(_touch));
             Time.deltaTime = 0.25f;
             item.gameObject.SendMessage("Update");
             Assert.Equal(new Vector3(6.5f, -0.5f, 0), item.transform.position);
@@ -67,6 +68,7 @@ namespace Tests {
             Assert.True(new RemoveObjectFromInventory { ActionObject = first }.Invoke());
             Assert.True(first == null);
             Assert.Equal(new[] { second }, _inventory.Objects);
+            Assert.True(new RemoveObjectFromInventory().Invoke());
             Assert.Equal(_inventory.Slots[0].position, second.transform.position);
         }
 
@@ -76,6 +78,7 @@ namespace Tests {
 
             Assert.True(new SelectObjectInInventory { ActionObject = first }.Invoke());
             Assert.True(first.IsSelected);
+            Assert.True(new SelectObjectInInventory().Invoke());
             new SelectObjectInInventory { ActionObject = second }.Invoke();
             Assert.True(second.IsSelected);
             Assert.False(first.IsSelected);
