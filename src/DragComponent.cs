@@ -43,7 +43,6 @@ namespace EscapeEngine {
 			// Size times lossyScale gives the world extent, and rotation is not taken into
 			// account. For example, a size of 200 at scale 0.01 gives 2 units, so _raycastStep is
 			// 0.25.
-			Vector3 colliderPosition = _transform.TransformPoint(boxCollider.size);
             _localBoxColliderSize = new Vector2(boxCollider.size.x * _transform.lossyScale.x, boxCollider.size.y * _transform.lossyScale.y);
 			_localBoxColliderCenter = new Vector2(boxCollider.center.x * _transform.lossyScale.x, boxCollider.center.y * _transform.lossyScale.y);
             _raycastStep.x = _localBoxColliderSize.x / _raycastCount;

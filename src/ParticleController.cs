@@ -33,8 +33,6 @@ public class ParticleController : MonoBehaviour
 
 	void OnDisable()
 	{
-		ParticleSystem particle = this.gameObject.GetComponent<ParticleSystem> ();
-
 		if (removeWhenDisable)
 		{
 			Destroy (this.gameObject);

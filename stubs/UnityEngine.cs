@@ -163,10 +163,6 @@ namespace UnityEngine {
 
         public Vector3 lossyScale { get { return localScale; } }
 
-        public Vector3 TransformPoint(Vector3 point) {
-            return position + rotation * new Vector3(point.x * localScale.x, point.y * localScale.y, point.z * localScale.z);
-        }
-
         public Vector3 TransformDirection(Vector3 direction) {
             return rotation * direction;
         }
