@@ -47,8 +47,8 @@ namespace EscapeEngine {
             {
                AddObject.gameObject.AddComponent<MoveHelper>();
             }
-            GameObject star_pos=(GameObject)data[0];
-            Inventory.Inventory.Instance.AddObject(AddObject,star_pos);
+            GameObject startPosition=(GameObject)data[0];
+            Inventory.Inventory.Instance.AddObject(AddObject,startPosition);
            
             return true;
         }
